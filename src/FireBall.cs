@@ -53,7 +53,6 @@ public class FireBall : MonoBehaviour
             }
             else if (m_HeldTime > 0f)
             {
-                m_HeldTime = 0f;
                 Fire();
             }
         }
