@@ -115,7 +115,7 @@ public static class Play
     }
 
     /// <summary>A player's catch trigger is met first; a bird that it catches touches nothing more.</summary>
-    public static void Touch(GameObject bird, GameObject other)
+    private static void Touch(GameObject bird, GameObject other)
     {
         other.SendMessage("OnTriggerEnter", bird.GetComponent<Collider>());
         if (bird.activeInHierarchy)

@@ -65,9 +65,7 @@ public struct Quaternion
 /// <summary>Unity's random numbers.</summary>
 public static class Random
 {
-    private static System.Random s_Rng = new System.Random();
-
-    public static void InitState(int seed) => s_Rng = new System.Random(seed);
+    private static readonly System.Random s_Rng = new System.Random();
 
     /// <summary>The upper bound is exclusive.</summary>
     public static int Range(int min, int max) => s_Rng.Next(min, max);

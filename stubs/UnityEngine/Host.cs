@@ -68,13 +68,13 @@ public static class Host
     }
 
     /// <summary>A pending scene load, then Start, FixedUpdate, the bodies' motion, Update and the coroutines.</summary>
-    public static void Frame(float seconds = STEP)
+    public static void Frame()
     {
         SceneManager.LoadPending();
-        Time.deltaTime = seconds;
-        Time.time += seconds;
-        Time.unscaledTime += seconds;
-        Time.realtimeSinceStartup += seconds;
+        Time.deltaTime = STEP;
+        Time.time += STEP;
+        Time.unscaledTime += STEP;
+        Time.realtimeSinceStartup += STEP;
         Input.NextFrame();
         Array.ForEach(GameObject.s_World.ToArray(), SyncOne);
         foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.m_On && !b.m_Started))
@@ -85,7 +85,7 @@ public static class Host
         Each("FixedUpdate");
         foreach (Rigidbody body in Live<Rigidbody>())
         {
-            body.transform.position += body.velocity * seconds;
+            body.transform.position += body.velocity * STEP;
         }
         Each("Update");
         foreach (Coroutine c in s_Coroutines.ToArray())
