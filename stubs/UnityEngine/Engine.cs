@@ -86,8 +86,8 @@ public static class Time
 {
     public static float time { get; internal set; }
     public static float deltaTime { get; internal set; }
-    public static float unscaledTime { get; internal set; }
     public static float realtimeSinceStartup { get; internal set; }
+    public static float unscaledTime => realtimeSinceStartup;
 }
 
 public enum KeyCode

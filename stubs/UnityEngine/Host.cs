@@ -64,7 +64,7 @@ public static class Host
         Input.s_Held.Clear();
         Input.s_Pressed.Clear();
         Input.s_Axes.Clear();
-        Time.time = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
+        Time.time = Time.realtimeSinceStartup = 0f;
     }
 
     /// <summary>A pending scene load, then Start, FixedUpdate, the bodies' motion, Update and the coroutines.</summary>
@@ -73,7 +73,6 @@ public static class Host
         SceneManager.LoadPending();
         Time.deltaTime = STEP;
         Time.time += STEP;
-        Time.unscaledTime += STEP;
         Time.realtimeSinceStartup += STEP;
         Input.NextFrame();
         Array.ForEach(GameObject.s_World.ToArray(), SyncOne);
