@@ -59,7 +59,6 @@ public class PlayerDie : MonoBehaviour
             if (EnemyBallTags[i] == coll.gameObject.tag)
             {
             	SFXSingleton.instance.Play(deathSound,0.7f);
-                Remove();
 
                 // The index of the matching tag is the zero-based player index used by
                 // ScoreManager.
@@ -70,6 +69,8 @@ public class PlayerDie : MonoBehaviour
                         ScoreManager.instance.AddScore(j);
                     }
                 }
+                // After the point, so the round's end sees a winner at 10.
+                Remove();
             }
         }
     }

@@ -93,9 +93,10 @@ public class ScoreManager : MonoBehaviour
 
     public void Died()
     {
-        // The round ends when one player or fewer is left.
+        // The round ends when one player or fewer is left; a later death may still start a win, but
+        // never a second shuffle or win.
         --m_Remaining;
-        if (m_Remaining <= 1)
+        if (m_Remaining <= 1 && !win)
         {
             // A player at 10 or more points wins the match instead of moving to another arena.
             for (int i = 0; i < 4; i++)
@@ -108,7 +109,10 @@ public class ScoreManager : MonoBehaviour
                 }
             }
 
-            StartCoroutine(ShuffleScene());
+            if (m_Remaining == 1)
+            {
+                StartCoroutine(ShuffleScene());
+            }
         }
     }
 

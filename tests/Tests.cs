@@ -252,6 +252,7 @@ public class Tests
         }
         Assert.True(GameObject.Find("End").GetComponent<Canvas>().enabled);
         Assert.Null(GameObject.Find("Player 2 wins"));
+        Assert.Equal("10", Score(1));
         Play.Run(3.5f);
         Assert.NotEqual(0, Host.Scene);
         Play.Run(0.5f);
