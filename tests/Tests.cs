@@ -11,7 +11,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job (../shared/JOBS.md), through the example's scenes, then the rules the jobs rest on.
+/// One test for each thing a player does, through the example's scenes, then the rules those rest on.
 /// </summary>
 public class Tests
 {
@@ -47,7 +47,7 @@ public class Tests
     }
 
     [Fact]
-    public void J1_ReleaseThrowsAlongTheHeadingWithForceByHold()
+    public void ReleaseThrowsAlongTheHeadingWithForceByHold()
     {
         Animator anim = Load(1).GetComponent<Animator>();
         Aim(1f, 0f);
@@ -94,7 +94,7 @@ public class Tests
     }
 
     [Fact]
-    public void J2_RightStickTurnsThePlayer()
+    public void RightStickTurnsThePlayer()
     {
         GameObject player = Load(1);
         Aim(-1f, 1f);
@@ -117,7 +117,7 @@ public class Tests
     }
 
     [Fact]
-    public void J3_LeftBumperPullsBackOwnBirdsOnly()
+    public void LeftBumperPullsBackOwnBirdsOnly()
     {
         Load(1);
         Play.Throw(0.3f);
@@ -153,7 +153,7 @@ public class Tests
     }
 
     [Fact]
-    public void J4_OwnReturningBirdIsCaughtAndFreeAgain()
+    public void OwnReturningBirdIsCaughtAndFreeAgain()
     {
         Load(1);
         Play.Throw(0.3f);
@@ -181,7 +181,7 @@ public class Tests
     }
 
     [Fact]
-    public void J5_AnotherPlayersBirdKnocksOutAndScoresForTheThrower()
+    public void AnotherPlayersBirdKnocksOutAndScoresForTheThrower()
     {
         Load(1);
         Aim(1f, 0f);
@@ -194,7 +194,7 @@ public class Tests
     }
 
     [Fact]
-    public void J6_PlayersWithoutAPadAreRemovedAndCountedOut()
+    public void PlayersWithoutAPadAreRemovedAndCountedOut()
     {
         Host.SetPads("Pad 1");
         GameObject player = Load(1);
@@ -207,7 +207,7 @@ public class Tests
     }
 
     [Fact]
-    public void J7_NextArenaKeepsTheScoresAndTheFirstSingletons()
+    public void NextArenaKeepsTheScoresAndTheFirstSingletons()
     {
         GameObject player = Load(1);
         SFXSingleton sfx = SFXSingleton.instance;
@@ -240,7 +240,7 @@ public class Tests
     }
 
     [Fact]
-    public void J8_AWinnerSeesTheEndScreenThenTheMenuWithScoresReset()
+    public void AWinnerSeesTheEndScreenThenTheMenuWithScoresReset()
     {
         Load(1);
         Aim(1f, 0f);
@@ -263,7 +263,7 @@ public class Tests
     }
 
     [Fact]
-    public void J9_RagdollIsPulledHorizontallyToWhereThePlayerWillBe()
+    public void RagdollIsPulledHorizontallyToWhereThePlayerWillBe()
     {
         Load(1).GetComponent<Rigidbody>().velocity = new Vector3(20f, 0f, 0f);
         GameObject.Find("Ragdoll1").transform.position = new Vector3(-10f, 3f, 0f);
@@ -273,7 +273,7 @@ public class Tests
     }
 
     [Fact]
-    public void J10_PropsPlayImpactsAndBirdsBounceOffWallsButPlayersDoNot()
+    public void PropsPlayImpactsAndBirdsBounceOffWallsButPlayersDoNot()
     {
         GameObject player = Load(1);
         Aim(0.7071f, 0.7071f);
@@ -288,7 +288,7 @@ public class Tests
     }
 
     [Fact]
-    public void J11_RightFaceButtonClosesTheSubmenuAndSelectsTheButton()
+    public void RightFaceButtonClosesTheSubmenuAndSelectsTheButton()
     {
         Load(0);
         GameObject.Find("Home").SetActive(false);
@@ -301,7 +301,7 @@ public class Tests
     }
 
     [Fact]
-    public void J12_GlowShowsOnHoverAndSelection()
+    public void GlowShowsOnHoverAndSelection()
     {
         Load(0);
         GameObject play = GameObject.Find("Play");
@@ -326,7 +326,7 @@ public class Tests
     }
 
     [Fact]
-    public void J13_MenuToyThrowsBirdsThatBounce()
+    public void MenuToyThrowsBirdsThatBounce()
     {
         Load(0);
         Play.Tap("e");
