@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerAnimation : MonoBehaviour
 {
-    private const string m_Fire = "Throw";
+    private const string THROW_FLAG = "Throw";
     private Animator m_Anim;
 
     void Start()
@@ -15,11 +15,11 @@ public class PlayerAnimation : MonoBehaviour
 
     public void Fire()
     {
-        m_Anim.SetBool(m_Fire, false);
+        m_Anim.SetBool(THROW_FLAG, false);
     }
 
     public void Held()
     {
-        m_Anim.SetBool(m_Fire, true);
+        m_Anim.SetBool(THROW_FLAG, true);
     }
 }
