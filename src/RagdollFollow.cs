@@ -25,7 +25,7 @@ public class RagdollFollow : MonoBehaviour
     void FixedUpdate()
     {
         // Follow player
-        Vector3 velocity = FOLLOW_FORCE * (m_Other.transform.position + m_Other.velocity * VELOCITY_LEAD - transform.position);
-        m_Body.AddForce(new Vector3(velocity.x, 0f, velocity.z));
+        Vector3 force = FOLLOW_FORCE * (m_Other.transform.position + m_Other.velocity * VELOCITY_LEAD - transform.position);
+        m_Body.AddForce(new Vector3(force.x, 0f, force.z));
     }
 }
